@@ -69,9 +69,9 @@ public class UIManager : MonoBehaviour {
 
     void OnLevelComplete(int index, int totalLevel)
 	{
-		// Reaching totalLevel means the last level is done and shows the win screen; otherwise
-		// only a sound plays.
-		if (index >= totalLevel) {
+		// Passing totalLevel, the last valid index, means the last level is done and shows the win
+		// screen; otherwise only a sound plays.
+		if (index > totalLevel) {
             SoundManager.instance.PlaySound(Sounds.Sucess, 1f);
             CongratsGame();
 		}
