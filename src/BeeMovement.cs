@@ -30,7 +30,7 @@ public class BeeMovement : MonoBehaviour
 		if (Vector3.SqrMagnitude (transform.localPosition - current.Current.transform.localPosition) < tolrance * tolrance) {
 			current.MoveNext();
 			if(current.Current.name.Contains("1")){
-				transform.localPosition = current.Current.transform.position;
+				transform.localPosition = current.Current.transform.localPosition;
 			}
 		}
 	}

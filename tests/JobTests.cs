@@ -149,6 +149,8 @@ public class JobTests : GameTest
 	{
 		Game ();
 		Finish ();
+		// Its level stands off the world's origin.
+		Scenes.bees [0].parent.localPosition = new Vector3 (0, 1, 0);
 		Engine.Frame ();
 		var points = Scenes.beePath._transform;
 		var bee = Scenes.bees [0];
