@@ -193,8 +193,8 @@ public class JobTests : GameTest
 	public void TestMover_MovesBySpeedEachSecondAndSnapsBackWithReset ()
 	{
 		Game ();
-		var mover = new GameObject ("Mover").AddComponent<testTreabslate> ();
-		var snapping = new GameObject ("Snapping").AddComponent<testTreabslate> ();
+		var mover = new GameObject ("Mover").AddComponent<TestTranslate> ();
+		var snapping = new GameObject ("Snapping").AddComponent<TestTranslate> ();
 		mover.speed = snapping.speed = 6;
 		mover.enableMove = snapping.enableMove = snapping.enableReset = true;
 		Engine.Run (1);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Test mover. With enableReset on, the object snaps back each frame, so with enableMove it never
 /// gets more than one step from its start.
 /// </summary>
-public class testTreabslate : MonoBehaviour
+public class TestTranslate : MonoBehaviour
 {
     public float speed;
     public bool enableMove, enableReset;
