@@ -36,7 +36,7 @@ public class UIManager : MonoBehaviour {
         GameHome();
         Time.timeScale = 1f;
 		// LevelNo shows the level one-based, from the zero-based currentLevel.
-		DisplayBestScore (GlobalValues.currentLevel + 1);
+		DisplayLevel (GlobalValues.currentLevel + 1);
 		DisplayCurrentScore (GlobalValues.currentScore);
     }
 
@@ -46,20 +46,20 @@ public class UIManager : MonoBehaviour {
 	/// </summary>
 	void Update()
     {
-        DisplayBestScore(GlobalValues.currentLevel + 1);
+        DisplayLevel(GlobalValues.currentLevel + 1);
         DisplayCurrentScore(GlobalValues.currentScore);
     }
 
 
-    void DisplayCurrentScore(int _socre)
+    void DisplayCurrentScore(int _score)
     {
         if (currentScoreText)
         {
-            currentScoreText.text = _socre.ToString();
+            currentScoreText.text = _score.ToString();
         }
     }
 
-    void DisplayBestScore(int _value)
+    void DisplayLevel(int _value)
     {
         if (LevelNo)
         {
