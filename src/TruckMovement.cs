@@ -17,7 +17,7 @@ public class TruckMovement : MonoBehaviour
     private bool enableMove;
     [SerializeField]
     private float start_Y;
-    private float endt_X;
+    private float end_X;
     private float rotationSpeed = -200, start_X = -9f;
     void OnEnable()
     {
@@ -45,7 +45,7 @@ public class TruckMovement : MonoBehaviour
         scoreOffset = 0;
         // The finish line sits 5% past the right screen edge, so the truck is mostly off screen
         // before the level counts.
-        endt_X = Camera.main.ScreenToWorldPoint(Vector3.right * 1.05f * Screen.width).x;
+        end_X = Camera.main.ScreenToWorldPoint(Vector3.right * 1.05f * Screen.width).x;
         // Relies on child order in the prefab: children 2 and 3 must be the back and front tyres.
         bkTyre = transform.GetChild(2).gameObject;
         frntTyre = transform.GetChild(3).gameObject;
@@ -104,7 +104,7 @@ public class TruckMovement : MonoBehaviour
     }
     void CheckLevelCompleted()
     {
-        if (transform.localPosition.x > endt_X)
+        if (transform.localPosition.x > end_X)
         {
             speed = 0;
             enableMove = false;
