@@ -25,8 +25,7 @@ public class Intro : MonoBehaviour {
 	
 	IEnumerator PlayVideo ()
 	{
-		string filePath = Application.streamingAssetsPath + "/" + introFile;
-		bool canPlay = Handheld.PlayFullScreenMovie (introFile, Color.black, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.Fill);
+		Handheld.PlayFullScreenMovie (introFile, Color.black, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.Fill);
 		yield return new WaitForEndOfFrame ();
 		fakeSplash.SetActive (true);
 		// Activates the loaded scene after one second of splash.

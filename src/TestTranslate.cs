@@ -19,8 +19,6 @@ public class TestTranslate : MonoBehaviour
     void Update()
     {
         translateOB();
-        Vector3 leftSide = Camera.main.ScreenToWorldPoint(Vector2.zero);
-        Vector3 rightSide = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width, 0));
     }
 
     float timer;

@@ -32,7 +32,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static readonly string streamingAssetsPath = "Assets/StreamingAssets";
 		/// <summary>The app's identifier from the build settings; a placeholder here.</summary>
 		public static readonly string identifier = "com.example.truckgame";
 
